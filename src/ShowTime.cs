@@ -1,0 +1,70 @@
+using UnityEngine;
+
+public class ShowTime : MonoBehaviour
+{
+	private int tickCount;
+
+	public GameObject Slider1;
+
+	public GameObject m_EndUI;
+
+	public GameObject m_Barrier;
+
+    public UILabel m_MaxScoreLabel;
+
+    public UILabel m_CurrentScoreLabel;
+    public UILabel m_GameTime;
+
+	private int secondCount = 1;
+
+	private void Start()
+	{
+        this.InitTime();
+	}
+
+	public void InitTime()
+	{
+		if (GlobalVariable.isPlayer)
+		{
+			// Adds 3 seconds per power level on top of the current time, which is not reset on
+			// this path.
+			GlobalVariable.GameTime += GlobalVariable.sg_PowerLevel * 20 * 3;
+		}
+		else
+		{
+			GlobalVariable.GameTime = 1200;
+		}
+        this.m_GameTime.text = (GlobalVariable.GameTime / 20).ToString();
+	}
+
+	public void GametimeBBB()
+	{
+        // Ticks every 0.05 s after a 1 s delay, matching the 20 ticks per second used by GameTime.
+        base.InvokeRepeating("Timer", 1f, 0.05f);
+	}
+
+	public void CloseGametime()
+	{
+        base.CancelInvoke("Timer");
+	}
+
+	private void Timer()
+	{
+		if (GlobalVariable.isTime)
+		{
+			this.tickCount++;
+			GlobalVariable.GameTime--;
+            // The bar's full value adds only 2 seconds per power level while InitTime adds 3, so
+            // it can start above 1; for example level 1 gives 1260 over 1240.
+            this.Slider1.gameObject.GetComponent<UISlider>().sliderValue = (float)GlobalVariable.GameTime / (float)(1200 + GlobalVariable.sg_PowerLevel * 2 * 20);
+
+			// Updates the shown seconds once every 20 ticks, counted only while the timer runs.
+			if (this.tickCount == 20 * this.secondCount)
+			{
+				int num2 = GlobalVariable.GameTime / 20;
+				this.m_GameTime.text = num2.ToString();
+				this.secondCount++;
+			}
+		}
+	}
+}
