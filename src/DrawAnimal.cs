@@ -329,8 +329,7 @@ public class DrawAnimal : MonoBehaviour
 			this.m_Animation.namePrefix = "hongji002";
 			break;
 		case 4:
-            // This sprite name has one digit fewer than the other colours.
-            this.Sprite.spriteName = "huangji0010";
+            this.Sprite.spriteName = "huangji00101";
 			this.m_Animation.namePrefix = "huangji002";
 			break;
 		case 5:

@@ -507,6 +507,7 @@ public class GameMain : MonoBehaviour {
 		ETractorCount = 0;
 		transform.FindChild("Game/NumberImage").GetComponent<ShowTime>().GametimeBBB();
 
+		GlobalVariable.TotalScore = 0;
 		GlobalVariable.sg_STCount = 0;
 		GlobalVariable.sg_BombCount = 0;
 		GlobalVariable.sg_TTCount = 0;
@@ -518,6 +519,22 @@ public class GameMain : MonoBehaviour {
 		m_LockList.Clear();
 		kaishijishi = true;
 		m_EndGame = false;
+	}
+
+	//绵羊炸弹按钮: 公牛从上冲下
+	private void GongNiuClick() {
+		if (!GlobalVariable.IsGameStart || GlobalVariable.GameOver || GlobalVariable.sg_SleepLevel <= 0 || m_LockList.Count != 0) {
+			return;
+		}
+		GlobalVariable.sg_SleepLevel--;
+		m_SheepNum.text = GlobalVariable.sg_SleepLevel.ToString();
+		GlobalVariable.sg_BombCount++;
+		PromptDestroy();
+		GameObject gongNiu = Instantiate(Resources.Load("Prefab/GongNiu")) as GameObject;
+		Transform tf = gongNiu.transform;
+		Vector3 scale = tf.localScale;
+		tf.parent = transform;
+		tf.localScale = scale;
 	}
 
 	//游戏结束处理
@@ -3743,7 +3760,7 @@ public class GameMain : MonoBehaviour {
 					m_SheepBombList.Add(v);
 				}else {
 					MyMapData[Row, Col] = 0;
-					Vector3 DiePos = new Vector3(-(Col * 90), Row * 90, -2);
+					Vector3 DiePos = new Vector3(Col * 90, -(Row * 90), -2);
 					MyAnimal[Row, Col].Hidden();
 					m_SEMgr.CreateDieAnimation(DiePos, _Animal);
 					yield return new WaitForSeconds(0.1f);

@@ -26,9 +26,8 @@ public class ShowTime : MonoBehaviour
 	{
 		if (GlobalVariable.isPlayer)
 		{
-			// Adds 3 seconds per power level on top of the current time, which is not reset on
-			// this path.
-			GlobalVariable.GameTime += GlobalVariable.sg_PowerLevel * 20 * 3;
+			// 60 seconds plus 3 seconds per power level.
+			GlobalVariable.GameTime = 1200 + GlobalVariable.sg_PowerLevel * 20 * 3;
 		}
 		else
 		{
@@ -54,9 +53,8 @@ public class ShowTime : MonoBehaviour
 		{
 			this.tickCount++;
 			GlobalVariable.GameTime--;
-            // The bar's full value adds only 2 seconds per power level while InitTime adds 3, so
-            // it can start above 1; for example level 1 gives 1260 over 1240.
-            this.Slider1.gameObject.GetComponent<UISlider>().sliderValue = (float)GlobalVariable.GameTime / (float)(1200 + GlobalVariable.sg_PowerLevel * 2 * 20);
+            // The bar's full value is the round's full time, as InitTime sets it.
+            this.Slider1.gameObject.GetComponent<UISlider>().sliderValue = (float)GlobalVariable.GameTime / (float)(1200 + GlobalVariable.sg_PowerLevel * 3 * 20);
 
 			// Updates the shown seconds once every 20 ticks, counted only while the timer runs.
 			if (this.tickCount == 20 * this.secondCount)

@@ -148,14 +148,13 @@ public class SpecialEffects
 		switch (value)
 		{
 		case 1:
-			// Cases 1 and 2 also rename the prefab's component object, and case 2 leaves the
-			// sprite name as it was from the previous call.
+			// Case 1 also renames the prefab's component object.
 			this.m_EGetAni.name = "baiji00301";
 			this.m_EGetAniSprite.spriteName = "baiji00301";
 			this.m_EGetAni.namePrefix = "baiji003";
 			break;
 		case 2:
-			this.m_EGetAni.name = "xiongcanji00301";
+			this.m_EGetAniSprite.spriteName = "xiongcanji00301";
 			this.m_EGetAni.namePrefix = "xiongcanji003";
 			break;
 		case 3:
