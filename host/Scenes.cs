@@ -96,7 +96,7 @@ namespace GameHost
 			bull.AddComponent<GongNiu>();
 
 			GameObject row = Prefab("Prefab/RankingsUI", "RankingsUI");
-			Sprite("picture", row, "");
+			Sprite("picture", row, "baiji00101");
 			Label("RankingNum", row, "");
 			Label("Name", row, "");
 			Label("Score", row, "");

@@ -62,6 +62,16 @@ static class Play
 		Assert.Empty(Engine.Errors);
 	}
 
+	// Runs frames until no cell is locked or empty, cascades included.
+	public static void Settle(GameMain gm)
+	{
+		for (int i = 0; i < 500 && (gm.m_LockList.Count > 0 || Count(gm, v => v == 0) > 0); i++)
+		{
+			Wait(0.02f);
+		}
+		Assert.Empty(gm.m_LockList);
+	}
+
 	// A board with no move at all (no two equal cells within two of each other in a row or column), values 1-5.
 	public static int[,] Dead()
 	{
