@@ -55,7 +55,7 @@ namespace GameHost
 					return "error: unknown command " + w[0];
 				}
 			}
-			catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is InvalidOperationException)
+			catch (Exception e)
 			{
 				return "error: " + e.Message;
 			}

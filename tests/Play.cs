@@ -110,6 +110,20 @@ static class Play
 		gm.Draw();
 	}
 
+	// The dead board with one move: tile 2 2 down onto 3 2 makes row 3 start with three 6s.
+	public static int[,] OneMove()
+	{
+		return Board(".......", ".......", "..6....", "66.....");
+	}
+
+	// Sets the board, then taps the two tiles of a swap.
+	public static void Move(GameMain gm, int[,] map, string first, string second)
+	{
+		SetBoard(gm, map);
+		Do("tap " + first);
+		Do("tap " + second);
+	}
+
 	public static int Count(GameMain gm, Func<int, bool> which)
 	{
 		return gm.MyMapData.Cast<int>().Count(which);

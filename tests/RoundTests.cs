@@ -52,10 +52,8 @@ public class RoundTests
 	public void TapSwapThatMatchesClearsScoresAndRefills()
 	{
 		GameMain gm = Play.Round();
-		int[,] board = Play.Board(".......", ".......", "..6....", "66.....");
-		Play.SetBoard(gm, board);
-		Play.Do("tap 2 2");
-		Play.Do("tap 3 2");
+		int[,] board = Play.OneMove();
+		Play.Move(gm, board, "2 2", "3 2");
 		Play.Wait(0.3f);
 		Assert.Equal(new[] { 0, 0, 0 }, new[] { gm.MyMapData[3, 0], gm.MyMapData[3, 1], gm.MyMapData[3, 2] });
 		Assert.Equal(350, Play.Score());
@@ -72,9 +70,7 @@ public class RoundTests
 	public void TapSwapWithoutMatchMovesBack()
 	{
 		GameMain gm = Play.Round();
-		Play.SetBoard(gm, Play.Dead());
-		Play.Do("tap 0 0");
-		Play.Do("tap 0 1");
+		Play.Move(gm, Play.Dead(), "0 0", "0 1");
 		Play.Wait(0.1f);
 		Assert.NotEqual(new Vector3(0f, 0f, -2f), gm.MyAnimal[0, 0].transform.localPosition);
 
@@ -90,7 +86,7 @@ public class RoundTests
 	public void DragOntoANeighbourSwaps()
 	{
 		GameMain gm = Play.Round();
-		Play.SetBoard(gm, Play.Board(".......", ".......", "..6....", "66....."));
+		Play.SetBoard(gm, Play.OneMove());
 		Play.Do("drag 2 2 down");
 		Play.Wait(0.3f);
 		Assert.Equal(new[] { 0, 0, 0 }, new[] { gm.MyMapData[3, 0], gm.MyMapData[3, 1], gm.MyMapData[3, 2] });
@@ -103,15 +99,11 @@ public class RoundTests
 	public void SwapsNeedDifferentNeighbours()
 	{
 		GameMain gm = Play.Round();
-		Play.SetBoard(gm, Play.Board("6.6...."));
-		Play.Do("tap 0 0");
-		Play.Do("tap 0 2");
+		Play.Move(gm, Play.Board("6.6...."), "0 0", "0 2");
 		Play.Wait(0.5f);
 		Assert.Equal(new Vector3(180f, 0f, -2f), gm.MyAnimal[0, 2].transform.localPosition);
 
-		Play.SetBoard(gm, Play.Board("66....."));
-		Play.Do("tap 0 0");
-		Play.Do("tap 0 1");
+		Play.Move(gm, Play.Board("66....."), "0 0", "0 1");
 		Play.Wait(0.5f);
 		Assert.Equal(new Vector3(0f, 0f, -2f), gm.MyAnimal[0, 0].transform.localPosition);
 		Assert.Equal(0, Play.Score());
@@ -121,9 +113,7 @@ public class RoundTests
 	public void ASecondRoundStartsWithFullTimeAndNoScore()
 	{
 		GameMain gm = Play.Round(() => { GlobalVariable.isPlayer = true; GlobalVariable.sg_PowerLevel = 1; });
-		Play.SetBoard(gm, Play.Board(".......", ".......", "..6....", "66....."));
-		Play.Do("tap 2 2");
-		Play.Do("tap 3 2");
+		Play.Move(gm, Play.OneMove(), "2 2", "3 2");
 		Play.Wait(1.5f);
 		GlobalVariable.GameTime = 20;
 		Play.Wait(8f);

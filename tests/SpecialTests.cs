@@ -17,9 +17,7 @@ public class SpecialTests
 	{
 		for (int i = 0; i < 30 && !done(); i++)
 		{
-			Play.SetBoard(gm, Play.Board(".......", ".......", ".......", ".......", ".......", "..6....", "66....."));
-			Play.Do("tap 5 2");
-			Play.Do("tap 6 2");
+			Play.Move(gm, Play.Board(".......", ".......", ".......", ".......", ".......", "..6....", "66....."), "5 2", "6 2");
 			Play.Wait(2.5f);
 		}
 		Assert.True(done());
@@ -29,18 +27,14 @@ public class SpecialTests
 	public void FourInARowLeavesASheepThatClearsItsBlock()
 	{
 		GameMain gm = Play.Round();
-		Play.SetBoard(gm, Play.Board(".......", ".......", "..6....", "66.6..."));
-		Play.Do("tap 2 2");
-		Play.Do("tap 3 2");
+		Play.Move(gm, Play.Board(".......", ".......", "..6....", "66.6..."), "2 2", "3 2");
 		Play.Wait(0.8f);
 		Assert.Equal(13, gm.MyMapData[3, 2]);
 		Assert.Equal(1, GlobalVariable.sg_FourCount);
 
 		Play.Wait(2f);
-		Play.SetBoard(gm, Play.Board(".......", ".......", ".....6.", "...d6.."));
 		int before = Play.Score();
-		Play.Do("tap 2 5");
-		Play.Do("tap 3 5");
+		Play.Move(gm, Play.Board(".......", ".......", ".....6.", "...d6.."), "2 5", "3 5");
 		Play.Wait(0.3f);
 		for (int i = 2; i <= 4; i++)
 		{
@@ -53,9 +47,7 @@ public class SpecialTests
 	public void FiveInALineLeavesABullThatClearsItsRowAndColumn()
 	{
 		GameMain gm = Play.Round();
-		Play.SetBoard(gm, Play.Board(".......", ".......", "..6....", "66.66.."));
-		Play.Do("tap 2 2");
-		Play.Do("tap 3 2");
+		Play.Move(gm, Play.Board(".......", ".......", "..6....", "66.66.."), "2 2", "3 2");
 		Play.Wait(0.8f);
 		Assert.Equal(15, gm.MyMapData[3, 2]);
 		Assert.Equal(1, GlobalVariable.sg_FiveCount);
@@ -106,10 +98,8 @@ public class SpecialTests
 		board[r, c] = 6;
 		board[r, c + side] = 6;
 		board[other, c + 2 * side] = 6;
-		Play.SetBoard(gm, board);
 		int before = Play.Score();
-		Play.Do("tap " + other + " " + (c + 2 * side));
-		Play.Do("tap " + r + " " + (c + 2 * side));
+		Play.Move(gm, board, other + " " + (c + 2 * side), r + " " + (c + 2 * side));
 		bool cleared = false;
 		for (int i = 0; i < 50 && !cleared; i++)
 		{
@@ -141,9 +131,7 @@ public class SpecialTests
 		Assert.True(Play.Exists("m_SupoerTime"));
 
 		// Scores are doubled while it lasts.
-		Play.SetBoard(gm, Play.Board(".......", ".......", "..6....", "66....."));
-		Play.Do("tap 2 2");
-		Play.Do("tap 3 2");
+		Play.Move(gm, Play.OneMove(), "2 2", "3 2");
 		Play.Wait(0.3f);
 		Assert.Contains(Engine.SceneObjects(), o => o.name == "SuperFenShu(Clone)" && o.GetComponent<UILabel>().text == " + 700");
 
@@ -156,7 +144,7 @@ public class SpecialTests
 	public void IdleShowsAHintThatTheNextMoveRemoves()
 	{
 		GameMain gm = Play.Round();
-		Play.SetBoard(gm, Play.Board(".......", ".......", "..6....", "66....."));
+		Play.SetBoard(gm, Play.OneMove());
 		Play.Wait(3f);
 		Assert.DoesNotContain(Engine.SceneObjects(), o => o.name.StartsWith("Prompt"));
 		Play.Wait(1.5f);
@@ -173,9 +161,7 @@ public class SpecialTests
 	{
 		// After this move the tiles left and the seeded new ones make no move.
 		GameMain gm = Play.Round();
-		Play.SetBoard(gm, Play.Board(".......", ".......", "..6....", "66....."));
-		Play.Do("tap 2 2");
-		Play.Do("tap 3 2");
+		Play.Move(gm, Play.OneMove(), "2 2", "3 2");
 		Play.Wait(1f);
 		int[,] fallen = (int[,])gm.MyMapData.Clone();
 		Play.Wait(0.3f);

@@ -105,11 +105,8 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			this.url = url;
 			request = client.GetStringAsync(url);
 		}
-
-		public string url { get; }
 
 		public bool isDone { get { return request.IsCompleted; } }
 

@@ -17,8 +17,6 @@ namespace UnityEngine
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 
 		public Component GetComponent(string type) { return go.GetComponent(type); }
-
-		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 	}
 
 	public class Behaviour : Component
@@ -76,14 +74,13 @@ namespace UnityEngine
 	{
 	}
 
-	// Plays nothing: there is no sound device; it only keeps what it was told.
+	// Plays nothing: there is no sound device.
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool isPlaying;
 
-		public void Play() { isPlaying = true; }
+		public void Play() { }
 
-		public void Stop() { isPlaying = false; }
+		public void Stop() { }
 	}
 }

@@ -132,7 +132,7 @@ namespace UnityEngine
 		}
 
 		// One frame: pending Start calls, due invokes, Update, due coroutines, then destruction and level loads.
-		public static void Step()
+		static void Step()
 		{
 			frame++;
 			time = frame * (double)FrameTime;
@@ -231,7 +231,7 @@ namespace UnityEngine
 			return new[] { go }.Concat(go.transform.children.ToList().SelectMany(c => Tree(c.gameObject)));
 		}
 
-		public static void Report(Exception e)
+		static void Report(Exception e)
 		{
 			while (e is TargetInvocationException && e.InnerException != null)
 			{

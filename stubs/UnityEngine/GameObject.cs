@@ -117,7 +117,7 @@ namespace UnityEngine
 			return AddComponent(type);
 		}
 
-		public Component AddComponent(Type type)
+		Component AddComponent(Type type)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
 			Attach(c);

@@ -31,7 +31,7 @@ namespace UnityEngine
 			}
 		}
 
-		public Vector3 lossyScale
+		Vector3 lossyScale
 		{
 			get { return parent is null ? localScale : Vector3.Scale(parent.lossyScale, localScale); }
 		}
