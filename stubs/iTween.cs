@@ -36,14 +36,17 @@ public class iTween : MonoBehaviour
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
 		iTween tween = target.AddComponent<iTween>();
-		tween.local = args["islocal"] is bool b && b;
-		tween.start = tween.local ? target.transform.localPosition : target.transform.position;
-		tween.end = args["position"] is Transform t ? t.position : (Vector3)args["position"];
-		if (args["position"] is Transform)
+		// A Transform to move to is a world position; a Vector3 is local when "islocal" says so.
+		if (args["position"] is Transform t)
 		{
-			tween.local = false;
-			tween.start = target.transform.position;
+			tween.end = t.position;
 		}
+		else
+		{
+			tween.local = args["islocal"] is bool b && b;
+			tween.end = (Vector3)args["position"];
+		}
+		tween.start = tween.local ? target.transform.localPosition : target.transform.position;
 		if (args["time"] != null)
 		{
 			tween.duration = System.Convert.ToSingle(args["time"]);
