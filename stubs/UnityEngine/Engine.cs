@@ -162,11 +162,7 @@ namespace UnityEngine
 			{
 				if (b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy && b.gameObject.inScene)
 				{
-					MethodInfo update = FindMethod(b.GetType(), "Update", 0);
-					if (update != null)
-					{
-						Call(b, update, null);
-					}
+					Message(b, "Update");
 				}
 			}
 			foreach (Routine r in routines.ToList())
@@ -205,11 +201,7 @@ namespace UnityEngine
 					{
 						b.started = true;
 						again = true;
-						MethodInfo start = FindMethod(b.GetType(), "Start", 0);
-						if (start != null)
-						{
-							Call(b, start, null);
-						}
+						Message(b, "Start");
 					}
 				}
 			}
@@ -241,16 +233,25 @@ namespace UnityEngine
 			Console.Error.WriteLine("error: " + e);
 		}
 
-		static object Call(object target, MethodInfo method, object[] args)
+		static void Call(object target, MethodInfo method, object[] args)
 		{
 			try
 			{
-				return method.Invoke(target, args);
+				method.Invoke(target, args);
 			}
 			catch (Exception e)
 			{
 				Report(e);
-				return null;
+			}
+		}
+
+		// The engine's own messages (Awake, Start, Update, OnDestroy), where the script has one.
+		static void Message(MonoBehaviour b, string name)
+		{
+			MethodInfo method = FindMethod(b.GetType(), name, 0);
+			if (method != null)
+			{
+				Call(b, method, null);
 			}
 		}
 
@@ -323,11 +324,7 @@ namespace UnityEngine
 				return;
 			}
 			b.awoken = true;
-			MethodInfo awake = FindMethod(b.GetType(), "Awake", 0);
-			if (awake != null)
-			{
-				Call(b, awake, null);
-			}
+			Message(b, "Awake");
 		}
 
 		// Awake for every script of an object that has become active, parents first.
@@ -476,10 +473,9 @@ namespace UnityEngine
 		{
 			if (c is MonoBehaviour b)
 			{
-				MethodInfo onDestroy = FindMethod(b.GetType(), "OnDestroy", 0);
-				if (onDestroy != null && b.awoken)
+				if (b.awoken)
 				{
-					Call(b, onDestroy, null);
+					Message(b, "OnDestroy");
 				}
 				behaviours.Remove(b);
 				foreach (Routine r in routines.Where(r => ReferenceEquals(r.owner, b)))
