@@ -49,16 +49,17 @@ namespace GameHost
 			return sprite;
 		}
 
-		static GameObject Prefab(string path, string name)
+		// A prefab named after the last part of its path.
+		static GameObject Prefab(string path)
 		{
-			GameObject go = new GameObject(name);
+			GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
 			Resources.Register(path, go);
 			return go;
 		}
 
 		static void ScoreLabel(string path, string tag)
 		{
-			GameObject go = Prefab(path, path.Substring(path.LastIndexOf('/') + 1));
+			GameObject go = Prefab(path);
 			go.tag = tag;
 			go.AddComponent<UILabel>();
 			go.AddComponent<ScoreAnimation>();
@@ -66,7 +67,7 @@ namespace GameHost
 
 		static void RegisterPrefabs()
 		{
-			GameObject animal = Prefab("Prefab/mAnimal", "mAnimal");
+			GameObject animal = Prefab("Prefab/mAnimal");
 			animal.AddComponent<DrawAnimal>();
 			animal.AddComponent<BoxCollider>();
 			GameObject face = Node("mAnimal", animal);
@@ -77,25 +78,25 @@ namespace GameHost
 			foreach (string path in new[] { "Prefab/TractorIcon", "Prefab/DieAnimation", "Prefab/SuperTime", "Prefab/Particle/Animation_tishi",
 				"Prefab/Particle/baozha", "Prefab/Particle/shandian2", "Prefab/Baopo" })
 			{
-				Prefab(path, path.Substring(path.LastIndexOf('/') + 1));
+				Prefab(path);
 			}
 			ScoreLabel("Prefab/Label", "score");
 			ScoreLabel("Prefab/SuperFenShu", "superScore");
 
-			GameObject perfect = Prefab("Prefab/perfect", "perfect");
+			GameObject perfect = Prefab("Prefab/perfect");
 			perfect.AddComponent<UISprite>();
 			perfect.AddComponent<PerfectAni>();
-			GameObject shock = Prefab("Prefab/ESAni", "ESAni");
+			GameObject shock = Prefab("Prefab/ESAni");
 			shock.AddComponent<UISprite>();
 			shock.AddComponent<UISpriteAnimation>();
-			GameObject tractor = Prefab("Prefab/Tractor", "Tractor");
+			GameObject tractor = Prefab("Prefab/Tractor");
 			tractor.AddComponent<UISprite>().spriteName = "tuolaji";
 			tractor.AddComponent<Tractor>();
-			GameObject bull = Prefab("Prefab/GongNiu", "GongNiu");
+			GameObject bull = Prefab("Prefab/GongNiu");
 			bull.AddComponent<UISprite>().spriteName = "gongniu00101";
 			bull.AddComponent<GongNiu>();
 
-			GameObject row = Prefab("Prefab/RankingsUI", "RankingsUI");
+			GameObject row = Prefab("Prefab/RankingsUI");
 			Sprite("picture", row, "baiji00101");
 			Label("RankingNum", row, "");
 			Label("Name", row, "");
