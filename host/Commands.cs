@@ -25,7 +25,7 @@ namespace GameHost
 				switch (w[0])
 				{
 				case "scene":
-					Engine.LoadScene(w[1]);
+					Scenes.Load(w[1]);
 					return "scene " + w[1];
 				case "wait":
 					Engine.Run(float.Parse(w[1], CultureInfo.InvariantCulture));

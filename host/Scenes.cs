@@ -15,7 +15,14 @@ namespace GameHost
 			RegisterPrefabs();
 			Engine.RegisterScene("001", BuildGame);
 			Engine.RegisterScene("002", BuildHub);
+			Load(scene);
+		}
+
+		// Loads a scene and runs its first frame, so its Start calls have run before any input, as in Unity.
+		public static void Load(string scene)
+		{
 			Engine.LoadScene(scene);
+			Engine.Run(Engine.FrameTime);
 		}
 
 		static GameObject Node(string name, GameObject parent)
@@ -211,6 +218,8 @@ namespace GameHost
 			TweenPosition slide = reward.m_gLogUI.AddComponent<TweenPosition>();
 			slide.enabled = false;
 			slide.duration = 0.5f;
+			// As the scene wires it: the slide's end calls Reward.LandingSet.
+			slide.onFinished = delegate { node.SendMessage("LandingSet"); };
 			reward.m_gDayUI = Node("DayUI", reward.m_gLogUI);
 			for (int day = 1; day <= 7; day++)
 			{

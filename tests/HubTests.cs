@@ -60,6 +60,8 @@ public class HubTests
 
 		Play.Wait(1.5f);
 		Assert.Equal(610f, Commands.Resolve("LogUI").transform.localPosition.x);
+		Assert.False(Commands.Resolve("LogUI").activeSelf);
+		Assert.All(new[] { "Show_Btn0", "Show_Btn1", "Show_Btn2", "Button" }, name => Assert.True(Commands.Resolve(name).activeSelf));
 		Play.Do("send Reward GetRewards");
 		Assert.Equal(800, GlobalVariable.sg_GoldNum);
 	}
