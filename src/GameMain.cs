@@ -2592,6 +2592,7 @@ public class GameMain : MonoBehaviour {
 	//重新生成完成后检查地图数据
 	public void CompleteRefrshCheck() {
 		if (m_TractorIconList.Count != 0) {
+			m_TractorIconList.Clear();
 			DrawTractorIcon();
 		}
 		List<Vector2> EList1 = new List<Vector2>();

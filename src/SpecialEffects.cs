@@ -326,10 +326,9 @@ public class SpecialEffects
 		}
 		MyAnimal[DragEventList[0].Row, DragEventList[0].Col] = component2;
 		MyAnimal[DragEventList[1].Row, DragEventList[1].Col] = component;
-		// SetName gets the map value from before the swap, so each tile is named with the value of
-		// the cell it is moving into.
-		component2.SetName(DragEventList[0].Row, DragEventList[0].Col, MyMapData[DragEventList[0].Row, DragEventList[0].Col]);
-		component.SetName(DragEventList[1].Row, DragEventList[1].Col, MyMapData[DragEventList[1].Row, DragEventList[1].Col]);
+		// SetName runs before the map swap, so each tile takes the value of the cell it leaves.
+		component2.SetName(DragEventList[0].Row, DragEventList[0].Col, MyMapData[DragEventList[1].Row, DragEventList[1].Col]);
+		component.SetName(DragEventList[1].Row, DragEventList[1].Col, MyMapData[DragEventList[0].Row, DragEventList[0].Col]);
 		// Swaps the map values so MyMapData matches MyAnimal.
 		int num = MyMapData[DragEventList[0].Row, DragEventList[0].Col];
 		MyMapData[DragEventList[0].Row, DragEventList[0].Col] = MyMapData[DragEventList[1].Row, DragEventList[1].Col];

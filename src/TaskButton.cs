@@ -73,12 +73,12 @@ public class TaskButton: MonoBehaviour
     }
 
     /// <summary>
-    /// Opens the daily detail view unless the number is 67. The claim button is enabled only when
-    /// the task is flagged claimable.
+    /// Opens the daily detail view unless today's task is done (0 or 67). The claim button is
+    /// enabled only when the task is flagged claimable.
     /// </summary>
     void DayTask()
     {
-        if (GlobalVariable.sg_DayTaskNum == 67)
+        if (GlobalVariable.sg_DayTaskNum == 67 || GlobalVariable.sg_DayTaskNum == 0)
         {
 
             return;
@@ -307,8 +307,8 @@ public class TaskButton: MonoBehaviour
     }
 
     /// <summary>
-    /// The icon is hidden first and shown again only for 67. Numbers with no case leave the
-    /// previous label text in place.
+    /// The icon is hidden first and shown again only for a done task (0 or 67). Numbers with no
+    /// case leave the previous label text in place.
     /// </summary>
     void DayTaskLabel()
     {
@@ -393,6 +393,7 @@ public class TaskButton: MonoBehaviour
             case 66:
                 m_DayLabel.text = "目标：单局进行3次五连消除";
                 break;
+            case 0:
             case 67:
                 m_DayLabel.text = "今日任务已经完成";
                 m_Icon.SetActive(true);
@@ -712,8 +713,9 @@ public class TaskButton: MonoBehaviour
         {
             GetDayTaskReward();
             // The reward is granted first because GetDayTaskReward reads sg_DayTaskNum. Zero is
-            // then stored as the "done for today" value that DayComplete checks.
+            // then stored as the "done for today" value that DayComplete checks, and saved by DaySet.
             GlobalVariable.sg_DayTaskNum = 0;
+            PlayerPrefs.SetInt("dayTaskNum", GlobalVariable.sg_DayTaskNum);
             DaySet();
         }
     }
