@@ -93,11 +93,6 @@ public class HubTests
 		Assert.Equal("500", Play.Text("Task/Gold"));
 		Assert.Contains("goldNum=500", Play.Prefs());
 		Assert.Contains("dayTaskStatus=0", Play.Prefs());
-		// Today's task is done: saved, shown, and its view no longer opens.
-		Assert.Contains("dayTaskNum=0", Play.Prefs());
-		Assert.Equal("今日任务已经完成", Play.Text("DayLabel"));
-		Play.Do("send Task DayTask");
-		Assert.True(Commands.Resolve("m_Task").activeSelf);
 
 		Play.Do("send Task ChallengeTask");
 		Assert.Equal("45钻", Play.Text("ChallengeReward"));

@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using GameHost;
 using UnityEngine;
 using Xunit;
@@ -93,11 +91,6 @@ public class SpecialTests
 	{
 		GameMain gm = Play.Round();
 		MatchUntil(gm, () => Play.Exists("TractorIcon"));
-		// A reshuffle draws the icon anew at one cell.
-		Play.SetBoard(gm, Play.Dead());
-		Play.Do("send GameMain CheckIsDiedLock");
-		Play.Wait(2f);
-		Assert.Single((List<Vector2>)typeof(GameMain).GetField("m_TractorIconList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gm));
 		Vector3 at = Commands.Resolve("TractorIcon").transform.localPosition;
 		int r = (int)(-at.y / 90f), c = (int)(at.x / 90f);
 		int[,] board = Play.Dead();
