@@ -1,7 +1,3 @@
-#region Enums
-
-#region Animation enums (AnimationOrTween)
-
 namespace AnimationOrTween
 {
 	public enum Direction
@@ -30,7 +26,3 @@ namespace AnimationOrTween
 		DisableAfterForward = 1,
 	}
 }
-
-#endregion
-
-#endregion
