@@ -505,7 +505,7 @@ public class GameMain : MonoBehaviour {
 		GlobalVariable.isTime = true;
 		EChangeCount = 0;
 		ETractorCount = 0;
-		transform.FindChild("Game/NumberImage").GetComponent<ShowTime>().GametimeBBB();
+		transform.FindChild("Game/NumberImage").GetComponent<ShowTime>().StartGametime();
 
 		GlobalVariable.TotalScore = 0;
 		GlobalVariable.sg_STCount = 0;

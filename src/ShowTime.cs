@@ -36,7 +36,7 @@ public class ShowTime : MonoBehaviour
         this.m_GameTime.text = (GlobalVariable.GameTime / 20).ToString();
 	}
 
-	public void GametimeBBB()
+	public void StartGametime()
 	{
         // Ticks every 0.05 s after a 1 s delay, matching the 20 ticks per second used by GameTime.
         base.InvokeRepeating("Timer", 1f, 0.05f);
@@ -54,13 +54,12 @@ public class ShowTime : MonoBehaviour
 			this.tickCount++;
 			GlobalVariable.GameTime--;
             // The bar's full value is the round's full time, as InitTime sets it.
-            this.Slider1.gameObject.GetComponent<UISlider>().sliderValue = (float)GlobalVariable.GameTime / (float)(1200 + GlobalVariable.sg_PowerLevel * 3 * 20);
+            this.Slider1.gameObject.GetComponent<UISlider>().sliderValue = (float)GlobalVariable.GameTime / (1200 + GlobalVariable.sg_PowerLevel * 3 * 20);
 
 			// Updates the shown seconds once every 20 ticks, counted only while the timer runs.
 			if (this.tickCount == 20 * this.secondCount)
 			{
-				int num2 = GlobalVariable.GameTime / 20;
-				this.m_GameTime.text = num2.ToString();
+				this.m_GameTime.text = (GlobalVariable.GameTime / 20).ToString();
 				this.secondCount++;
 			}
 		}
