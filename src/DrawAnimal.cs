@@ -167,9 +167,9 @@ public class DrawAnimal : MonoBehaviour
 		// parents up.
 		if (row == 6 && col == 6)
 		{
-            GameMain componentInChildren = base.gameObject.transform.parent.parent.parent.GetComponent<GameMain>();
+            GameMain gameMain = base.gameObject.transform.parent.parent.parent.GetComponent<GameMain>();
 			
-			componentInChildren.CompleteRefrshCheck();
+			gameMain.CompleteRefrshCheck();
 		}
 	}
 
@@ -370,7 +370,7 @@ public class DrawAnimal : MonoBehaviour
     /// Only the first two drag callbacks of a press matter: the first sends the drag start, the
     /// second the drag release; later ones are ignored until the next press.
     /// </summary>
-    private void OnDrag(Vector2 xxxx)
+    private void OnDrag(Vector2 delta)
 	{
 		if (this.DragCout == 0)
 		{
