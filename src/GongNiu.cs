@@ -29,7 +29,7 @@ public class GongNiu : MonoBehaviour
 		GameObject obj = base.gameObject.transform.parent.gameObject;
 		for (int i = 0; i < 5; i++)
 		{
-			Vector2 v = new Vector2((float)i, 3f);
+			Vector2 v = new Vector2(i, 3f);
 			// Cells already locked are skipped so no two effects claim the same cell; each claimed
 			// cell is added to the lock list.
 			if (!obj.GetComponent<GameMain>().m_LockList.Contains(v))
@@ -42,7 +42,7 @@ public class GongNiu : MonoBehaviour
 		{
 			for (int j = 2; j < 5; j++)
 			{
-				Vector2 v2 = new Vector2((float)a, (float)j);
+				Vector2 v2 = new Vector2(a, j);
 				if (!obj.GetComponent<GameMain>().m_LockList.Contains(v2))
 				{
 					this.m_EliminateList1.Add(v2);
