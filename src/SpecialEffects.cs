@@ -24,20 +24,20 @@ public class SpecialEffects
 
 	public void InitGameObj()
 	{
-		this.ScoresAnimation = (Resources.Load("Prefab/Label") as GameObject);
-		this.m_SuperTime = (Resources.Load("Prefab/SuperTime") as GameObject);
-		this.InsDieAnimation = (Resources.Load("Prefab/DieAnimation") as GameObject);
-		this.PromptAni = (Resources.Load("Prefab/Particle/Animation_tishi") as GameObject);
-		this.m_BaoZha = (Resources.Load("Prefab/Particle/baozha") as GameObject);
-		this.m_ScoresAni = (Resources.Load("Prefab/perfect") as GameObject);
+		this.ScoresAnimation = Resources.Load("Prefab/Label") as GameObject;
+		this.m_SuperTime = Resources.Load("Prefab/SuperTime") as GameObject;
+		this.InsDieAnimation = Resources.Load("Prefab/DieAnimation") as GameObject;
+		this.PromptAni = Resources.Load("Prefab/Particle/Animation_tishi") as GameObject;
+		this.m_BaoZha = Resources.Load("Prefab/Particle/baozha") as GameObject;
+		this.m_ScoresAni = Resources.Load("Prefab/perfect") as GameObject;
 		this.m_sScoresAni = this.m_ScoresAni.GetComponent<UISprite>();
-		this.m_gESAni = (Resources.Load("Prefab/ESAni") as GameObject);
+		this.m_gESAni = Resources.Load("Prefab/ESAni") as GameObject;
 		this.m_EGetAni = this.m_gESAni.GetComponent<UISpriteAnimation>();
 		this.m_EGetAniSprite = this.m_EGetAni.GetComponent<UISprite>();
-		this.m_TractorObj = (Resources.Load("Prefab/Tractor") as GameObject);
-		this.m_SuperScoresAni = (Resources.Load("Prefab/SuperFenShu") as GameObject);
-		this.m_Lightning = (Resources.Load("Prefab/Particle/shandian2") as GameObject);
-		this.m_Baopo = (Resources.Load("Prefab/Baopo") as GameObject);
+		this.m_TractorObj = Resources.Load("Prefab/Tractor") as GameObject;
+		this.m_SuperScoresAni = Resources.Load("Prefab/SuperFenShu") as GameObject;
+		this.m_Lightning = Resources.Load("Prefab/Particle/shandian2") as GameObject;
+		this.m_Baopo = Resources.Load("Prefab/Baopo") as GameObject;
 	}
 
 	/// <summary>
@@ -66,8 +66,7 @@ public class SpecialEffects
 		// Restores the prefab's scale, since reparenting can change localScale to keep the world
 		// size.
 		transform.localScale = localScale;
-		UILabel component = gameObject.GetComponent<UILabel>();
-		component.text = " + " + Score;
+		gameObject.GetComponent<UILabel>().text = " + " + Score;
 	}
 
 	public void CreataScoresAnimation(Vector3 trs, float Score, GameObject m_Animal)
@@ -87,8 +86,7 @@ public class SpecialEffects
 		trs.z = -2f;
 		transform.localPosition = trs;
 		transform.localScale = localScale;
-		UILabel component = gameObject.GetComponent<UILabel>();
-		component.text = " + " + Score;
+		gameObject.GetComponent<UILabel>().text = " + " + Score;
 	}
 
 	public void CreateDieAnimation(Vector3 pos, GameObject m_Animal)
@@ -112,13 +110,7 @@ public class SpecialEffects
 		GameObject gameObject = UnityEngine.Object.Instantiate(this.PromptAni) as GameObject;
 		Transform transform = gameObject.transform;
 		Vector3 localScale = transform.localScale;
-		gameObject.name = string.Concat(new object[]
-		{
-			"Prompt",
-			IDx,
-			"_",
-			IDy
-		});
+		gameObject.name = "Prompt" + IDx + "_" + IDy;
 		transform.parent = m_Animal.gameObject.transform;
 		transform.localPosition = pos;
 		transform.localScale = localScale;
@@ -211,7 +203,7 @@ public class SpecialEffects
 	{
 		// Only the latest tractor is kept in m_Tuolaji; the Tractor script on the prefab moves it
 		// and destroys it.
-		this.m_Tuolaji = (UnityEngine.Object.Instantiate(this.m_TractorObj) as GameObject);
+		this.m_Tuolaji = UnityEngine.Object.Instantiate(this.m_TractorObj) as GameObject;
 		Transform transform = this.m_Tuolaji.transform;
 		Vector3 localScale = transform.localScale;
 		transform.parent = m_Animal.gameObject.transform;
@@ -225,7 +217,7 @@ public class SpecialEffects
 		Vector3 localScale = transform.localScale;
 		transform.parent = m_Animal.gameObject.transform;
 		// z of -3 draws lightning in front of the score labels at -2.
-		transform.localPosition = new Vector3((float)x, (float)y, -3f);
+		transform.localPosition = new Vector3(x, y, -3f);
 		transform.localScale = localScale;
 		// A 90 degree turn about z makes the bolt vertical instead of horizontal.
 		if (IsRotate)
@@ -284,51 +276,29 @@ public class SpecialEffects
 		{
 			return;
 		}
-		DrawAnimal component = MyAnimal[DragEventList[0].Row, DragEventList[0].Col];
-		DrawAnimal component2 = MyAnimal[DragEventList[1].Row, DragEventList[1].Col];
-		Transform transform = component.transform;
-		Transform transform2 = component2.transform;
+		DrawAnimal animal1 = MyAnimal[DragEventList[0].Row, DragEventList[0].Col];
+		DrawAnimal animal2 = MyAnimal[DragEventList[1].Row, DragEventList[1].Col];
+		Transform transform1 = animal1.transform;
+		Transform transform2 = animal2.transform;
 		// Each tile tweens to the other's Transform over 0.4 seconds, while the grid arrays below
 		// are swapped right away, before the tween finishes.
-		iTween.MoveTo(component.gameObject, iTween.Hash(new object[]
-		{
-			"position",
-			transform2,
-			"time",
-			0.4f
-		}));
+		iTween.MoveTo(animal1.gameObject, iTween.Hash("position", transform2, "time", 0.4f));
 		// Only when IsCallback is false does the second tile call "shu" on itself when its tween
 		// ends. Setting IsCallback afterwards changes only the local copy.
 		if (!IsCallback)
 		{
-			iTween.MoveTo(component2.gameObject, iTween.Hash(new object[]
-			{
-				"position",
-				transform,
-				"time",
-				0.4f,
-				"oncomplete",
-				"shu",
-				"oncompletetarget",
-				component2.gameObject
-			}));
+			iTween.MoveTo(animal2.gameObject, iTween.Hash("position", transform1, "time", 0.4f, "oncomplete", "shu", "oncompletetarget", animal2.gameObject));
 		}
 		else
 		{
-			iTween.MoveTo(component2.gameObject, iTween.Hash(new object[]
-			{
-				"position",
-				transform,
-				"time",
-				0.4f
-			}));
+			iTween.MoveTo(animal2.gameObject, iTween.Hash("position", transform1, "time", 0.4f));
 			IsCallback = false;
 		}
-		MyAnimal[DragEventList[0].Row, DragEventList[0].Col] = component2;
-		MyAnimal[DragEventList[1].Row, DragEventList[1].Col] = component;
+		MyAnimal[DragEventList[0].Row, DragEventList[0].Col] = animal2;
+		MyAnimal[DragEventList[1].Row, DragEventList[1].Col] = animal1;
 		// SetName runs before the map swap, so each tile takes the value of the cell it leaves.
-		component2.SetName(DragEventList[0].Row, DragEventList[0].Col, MyMapData[DragEventList[1].Row, DragEventList[1].Col]);
-		component.SetName(DragEventList[1].Row, DragEventList[1].Col, MyMapData[DragEventList[0].Row, DragEventList[0].Col]);
+		animal2.SetName(DragEventList[0].Row, DragEventList[0].Col, MyMapData[DragEventList[1].Row, DragEventList[1].Col]);
+		animal1.SetName(DragEventList[1].Row, DragEventList[1].Col, MyMapData[DragEventList[0].Row, DragEventList[0].Col]);
 		// Swaps the map values so MyMapData matches MyAnimal.
 		int num = MyMapData[DragEventList[0].Row, DragEventList[0].Col];
 		MyMapData[DragEventList[0].Row, DragEventList[0].Col] = MyMapData[DragEventList[1].Row, DragEventList[1].Col];
