@@ -127,24 +127,20 @@ public class Reward : MonoBehaviour {
 	{
 		// i runs from 67 to 73, and i-66 maps it to days 1 to 7, the names of the child objects.
 		for (int i = 67; i < 74; i++) {
-			string our = (i-66).ToString();
-			string two = (i-66).ToString();
-			string three = (i-66).ToString();
-			string four = (i-66).ToString();
-			string five = (i-66).ToString();
-			string six = (i-66).ToString();
+			string lingquPath = (i-66).ToString();
+			string bagPath = (i-66).ToString();
+			string baoxiangPath = (i-66).ToString();
+			string guangPath = (i-66).ToString();
 
-			our = our + "/lingqu";
-			two = two + "/Bag";
-			three = three + "/LabelDay";
-			four = four + "/Label";
-			five = five + "/baoxiang";
-			six = six + "/guang";
+			lingquPath = lingquPath + "/lingqu";
+			bagPath = bagPath + "/Bag";
+			baoxiangPath = baoxiangPath + "/baoxiang";
+			guangPath = guangPath + "/guang";
 
-			GameObject baox = m_gDayUI.transform.FindChild(five).gameObject;
-			GameObject guang = m_gDayUI.transform.FindChild(six).gameObject;
-			GameObject objN = m_gDayUI.transform.FindChild(our).gameObject;
-			GameObject objS = m_gDayUI.transform.FindChild(two).gameObject;
+			GameObject baox = m_gDayUI.transform.FindChild(baoxiangPath).gameObject;
+			GameObject guang = m_gDayUI.transform.FindChild(guangPath).gameObject;
+			GameObject objN = m_gDayUI.transform.FindChild(lingquPath).gameObject;
+			GameObject objS = m_gDayUI.transform.FindChild(bagPath).gameObject;
 
 			// Earlier days show the claimed marker, and only today glows, and only while
 			// sg_LoginFlag is 1.
@@ -184,9 +180,9 @@ public class Reward : MonoBehaviour {
 			EnableState();//还原按钮功能
 		}
 
-		string our = m_DayNum.ToString();
-		our = our + "/Bag";
-		GameObject obj = m_gDayUI.transform.FindChild(our).gameObject;
+		string bagPath = m_DayNum.ToString();
+		bagPath = bagPath + "/Bag";
+		GameObject obj = m_gDayUI.transform.FindChild(bagPath).gameObject;
 		obj.GetComponent<UISprite>().spriteName = "shangxiankuang";
 	}
 	//每日任务UI
@@ -251,9 +247,9 @@ public class Reward : MonoBehaviour {
 	{
 		m_gReceive.SetActive (true);
 		StartCoroutine ("ShowSuccess");
-		string our = Num.ToString();
-		our = our + "/lingqu";
-		GameObject obj = m_gDayUI.transform.FindChild(our).gameObject;
+		string lingquPath = Num.ToString();
+		lingquPath = lingquPath + "/lingqu";
+		GameObject obj = m_gDayUI.transform.FindChild(lingquPath).gameObject;
 		obj.SetActive(true);
 
 
@@ -358,7 +354,7 @@ public class Reward : MonoBehaviour {
 	void UILeftMove (GameObject m_UI)
 	{
 		m_UI.SetActive (true);
-		TweenPosition scrollMove = ((Component)m_UI.transform).GetComponent ("TweenPosition") as TweenPosition;
+		TweenPosition scrollMove = m_UI.transform.GetComponent ("TweenPosition") as TweenPosition;
 		scrollMove.Reset ();
 		// Slides in from x -600 to 0; UIRightMove slides out to 610.
 		scrollMove.from = new Vector3 (-600f, 50f, -1f);
@@ -368,7 +364,7 @@ public class Reward : MonoBehaviour {
 	//UI向右滑动
 	void UIRightMove (GameObject m_UI)
 	{
-		TweenPosition scrollMove = ((Component)m_UI.transform).GetComponent ("TweenPosition") as TweenPosition;
+		TweenPosition scrollMove = m_UI.transform.GetComponent ("TweenPosition") as TweenPosition;
 		scrollMove.Reset ();
 		scrollMove.from = new Vector3 (0f, 50f, -1f);
 		scrollMove.to = new Vector3 (610f, 50f, -1f);
