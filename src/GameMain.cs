@@ -77,9 +77,9 @@ public class GameMain : MonoBehaviour {
 	private GameObject m_TractorIcon = null;
 
 	// 检查是否出现0可消除状态状态时间计算
-	private float timea;
+	private float promptTime;
 	// 检查是否打开后一定时间检测一次时间计算[避免 新开游戏时候一进来消除闪烁]
-	private float timeb;
+	private float startCheckTime;
 
 	public GameObject m_GamePanel;
 	public GameObject ReadyObj;
@@ -171,7 +171,7 @@ public class GameMain : MonoBehaviour {
 	private int m_IsDayTask = 0;
 	private int m_IsChallengeTask = 0;
 
-	bool m_BanBsclse = true;
+	bool m_bHideTimeOver = true;
 
 	public GameObject youkepingzhang;
 	public GameObject youkeUI;
@@ -338,8 +338,8 @@ public class GameMain : MonoBehaviour {
 		}
 		if (kaishijishi) {
 			if (!GlobalVariable.GameOver && !GlobalVariable.sg_isPause) {
-				timea += Time.deltaTime;
-				if(timea > 4.5f - GlobalVariable.sg_GoatLevel * 0.5f) {
+				promptTime += Time.deltaTime;
+				if(promptTime > 4.5f - GlobalVariable.sg_GoatLevel * 0.5f) {
 					CheckPrompt();
 					kaishijishi = false;
 				}
@@ -498,8 +498,8 @@ public class GameMain : MonoBehaviour {
 	private void GameStart(){
 		Broadcaster.AddReceiver(GlobalMsg.MSG_ANIMAL_SPECIAL, SpecialClick);
 		Broadcaster.AddReceiver(GlobalMsg.MSG_ANIMAL_SELECTED, ClickPos);
-		Broadcaster.AddReceiver(GlobalMsg.MSG_ANIMAL_DRAG, DragA);
-		Broadcaster.AddReceiver(GlobalMsg.MSG_ANIMAL_DRAGRELEASE, DragB);
+		Broadcaster.AddReceiver(GlobalMsg.MSG_ANIMAL_DRAG, DragStart);
+		Broadcaster.AddReceiver(GlobalMsg.MSG_ANIMAL_DRAGRELEASE, DragEnd);
 
 		GlobalVariable.IsGameStart = true;
 		GlobalVariable.isTime = true;
@@ -552,8 +552,8 @@ public class GameMain : MonoBehaviour {
 				ts.duration = 0.5f;
 				ts.to = new Vector3(174, 91, -6);
 			}
-			if (m_fTime >= 1.0f && m_BanBsclse) {
-				m_BanBsclse = false;
+			if (m_fTime >= 1.0f && m_bHideTimeOver) {
+				m_bHideTimeOver = false;
 				Destroy(TimeOver.GetComponent<TweenScale>());
 				TimeOver.SetActive(false);
 				if (m_PauseUI.activeSelf) {
@@ -1046,7 +1046,7 @@ public class GameMain : MonoBehaviour {
 	}
 
 	//拖动开始
-	private void DragA(object obj, EventArgs e) {
+	private void DragStart(object obj, EventArgs e) {
 		DragEventList.Clear();
 		m_DragEventList.Clear();
 		m_ClickList.Clear();
@@ -1094,7 +1094,7 @@ public class GameMain : MonoBehaviour {
 	}
 
 	//拖动结束
-	private void DragB(object obj, EventArgs e) {
+	private void DragEnd(object obj, EventArgs e) {
 		if (m_DragEventList.Count < 1 || DragEventList.Count < 1) {
 			return;
 		}
@@ -2821,7 +2821,7 @@ public class GameMain : MonoBehaviour {
 		yield return null;
 	}
 
-	private bool Set(List<Vector2> tmpList1, List<Vector2> m_list) {
+	private bool IsDisjoint(List<Vector2> tmpList1, List<Vector2> m_list) {
 		for (int i = 0; i < tmpList1.Count; i++) {
 			if (m_list.Contains(tmpList1[i])) {
 				return false;
@@ -2830,20 +2830,20 @@ public class GameMain : MonoBehaviour {
 		return true;
 	}
 	
-	private List<List<Vector2>> SetA(List<List<Vector2>> m_list, int[,] map) {
+	private List<List<Vector2>> MergeGroups(List<List<Vector2>> m_list, int[,] map) {
 		if(m_list.Count>1)
 		{
 			for(int i=1; i<m_list.Count; i++) {
 				for( int k=0; k<m_list[i].Count; k++) {
 					if (map[(int)m_list[i-1][0].x,(int)m_list[i-1][0].y] == map[(int)m_list[i][0].x, (int)m_list[i][0].y]) {
-						if(!Set(m_list[i-1],m_list[i])){
+						if(!IsDisjoint(m_list[i-1],m_list[i])){
 							for (int j = 0; j < m_list[i].Count; j++) {
 								if (!m_list[i-1].Contains (m_list [i] [j])) {
 									m_list [i - 1].Add (m_list [i] [j]);
 								}
 							}
 							m_list.Remove (m_list [i]);
-							SetA (m_list, map);
+							MergeGroups (m_list, map);
 							return m_list;
 						}
 					}
@@ -2903,7 +2903,7 @@ public class GameMain : MonoBehaviour {
 				if (m_list.Count != 0) {
 					for (int j = 0; j < m_list.Count; j++) {
 						if (map [(int)tmpList [0].x, (int)tmpList [0].y] == map [(int)m_list [j] [0].x, (int)m_list [j] [0].y]) {
-							if (Set (tmpList, m_list [j])) {
+							if (IsDisjoint (tmpList, m_list [j])) {
 								m_list.Add (tmpList);
 								break;
 							}
@@ -2925,7 +2925,7 @@ public class GameMain : MonoBehaviour {
 				if (m_list.Count != 0) {
 					for (int j = 0; j < m_list.Count; j++) {
 						if (map [(int)RowtmpList [0].x, (int)RowtmpList [0].y] == map [(int)m_list [j] [0].x, (int)m_list [j] [0].y]) {
-							if (Set (RowtmpList, m_list [j])) {
+							if (IsDisjoint (RowtmpList, m_list [j])) {
 								m_list.Add (RowtmpList);
 								break;
 							}
@@ -2966,7 +2966,7 @@ public class GameMain : MonoBehaviour {
 				if (m_list.Count != 0) {
 					for (int j = 0; j < m_list.Count; j++) {
 						if (map [(int)tmpList1 [0].x, (int)tmpList1 [0].y] == map [(int)m_list [j] [0].x, (int)m_list [j] [0].y]) {
-							if(Set(tmpList1,m_list[j])){
+							if(IsDisjoint(tmpList1,m_list[j])){
 								m_list.Add(tmpList1);
 								break;
 							}
@@ -2988,7 +2988,7 @@ public class GameMain : MonoBehaviour {
 				if (m_list.Count != 0) {
 					for (int j = 0; j < m_list.Count; j++) {
 						if (map [(int)ColList [0].x, (int)ColList [0].y] == map [(int)m_list [j] [0].x, (int)m_list [j] [0].y]) {
-							if (Set (ColList, m_list [j])) {
+							if (IsDisjoint (ColList, m_list [j])) {
 								m_list.Add (ColList);
 								break;
 							}
@@ -3007,7 +3007,7 @@ public class GameMain : MonoBehaviour {
 				}
 			}
 		}
-		m_list=SetA(m_list,map);
+		m_list=MergeGroups(m_list,map);
 		List<Vector2> EtmpList1 = new List<Vector2>();
 		for (int i = 0; i < m_list.Count; i++) {
 			for (int j = 0; j < m_list [i].Count; j++) {
@@ -3608,7 +3608,7 @@ public class GameMain : MonoBehaviour {
 
 	//消除提示物体
 	public void PromptDestroy(){
-		timea = 0;
+		promptTime = 0;
 		kaishijishi = true;
 		
 		if (GlobalVariable.isSoundOn) {
