@@ -1449,7 +1449,7 @@ public class GameMain : MonoBehaviour {
 				Col = (int)v.y;
 
 				MyMapData[Row, Col] = 0;
-				Vector3 DiePos = new Vector3(Col * 90, -(Row * 90), -2);
+				Vector3 DiePos = new Vector3(Col * AnimalWide, -(Row * AnimalHigh), -2);
 
 				MyAnimal[Row, Col].Hidden();
 				m_SEMgr.CreateDieAnimation(DiePos, _Animal);
@@ -1844,7 +1844,7 @@ public class GameMain : MonoBehaviour {
 						MoveRow++;
 					}
 					else if (IsMove) {
-						Vector3 temp = new Vector3(j * 90, -(k + MoveRow) * 90, -2);
+						Vector3 temp = new Vector3(j * AnimalWide, -(k + MoveRow) * AnimalHigh, -2);
 						DrawAnimal tempAnimal = MyAnimal[k + MoveRow, j];
 
 						if (m_TractorIconList.Count != 0) {
@@ -1892,7 +1892,7 @@ public class GameMain : MonoBehaviour {
 				vtMove.x = m_MDList.m_NullposList[i].y - 1 - j;
 				vtMove.y = m_MDList.m_NullposList[i].x;
 				vtMove.z = m_MDList.m_TypeList[w];
-				Vector3 temp = new Vector3((int)m_MDList.m_NullposList[i].x * 90, -((int)m_MDList.m_NullposList[i].y - 1 - j) * 90, -2);
+				Vector3 temp = new Vector3((int)m_MDList.m_NullposList[i].x * AnimalWide, -((int)m_MDList.m_NullposList[i].y - 1 - j) * AnimalHigh, -2);
 				m_MoveDownList.Add(vtMove);
 				DrawAnimal tempAnimal = MyAnimal[(int)(m_MDList.m_NullposList[i].y - 1- j), (int)m_MDList.m_NullposList[i].x];
 				MyAnimal[(int)m_MDList.m_NullposList[i].y - 1 - j, (int)m_MDList.m_NullposList[i].x] = m_MDList.m_DrawAnimalList[w];
@@ -2129,11 +2129,11 @@ public class GameMain : MonoBehaviour {
 		Vector3 firstPos;
 		Vector3 secondPos;
 		if (!IsCallback) {
-			firstPos = new Vector3((int)m_EventList[0].y * 90, -((int)m_EventList[0].x * 90), -2);
-			secondPos = new Vector3((int)m_EventList[1].y * 90, -((int)m_EventList[1].x * 90), -2);
+			firstPos = new Vector3((int)m_EventList[0].y * AnimalWide, -((int)m_EventList[0].x * AnimalHigh), -2);
+			secondPos = new Vector3((int)m_EventList[1].y * AnimalWide, -((int)m_EventList[1].x * AnimalHigh), -2);
 		} else {
-			firstPos = new Vector3((int)m_EventList[1].y * 90, -((int)m_EventList[1].x * 90), -2);
-			secondPos = new Vector3((int)m_EventList[0].y * 90, -((int)m_EventList[0].x * 90), -2);
+			firstPos = new Vector3((int)m_EventList[1].y * AnimalWide, -((int)m_EventList[1].x * AnimalHigh), -2);
+			secondPos = new Vector3((int)m_EventList[0].y * AnimalWide, -((int)m_EventList[0].x * AnimalHigh), -2);
 		}
 		if (!IsCallback && m_TractorIconList.Count != 0) {
 			if (m_TractorIconList[0].Equals(m_EventList[0])) {
@@ -2159,7 +2159,7 @@ public class GameMain : MonoBehaviour {
 
 	private void CheckPos(TwoList m_TwoList) {
 		if (m_TwoList.List2.Count == 0) {
-			Vector3 backPos = new Vector3((int)m_TwoList.List1[0].y * 90, -((int)m_TwoList.List1[0].x * 90), -2);
+			Vector3 backPos = new Vector3((int)m_TwoList.List1[0].y * AnimalWide, -((int)m_TwoList.List1[0].x * AnimalHigh), -2);
 			if (m_TractorIconList.Count != 0) {
 				if (m_TractorIconList[0].Equals(m_TwoList.List1[1])) {
 					iTween.MoveTo(m_TractorIcon, iTween.Hash("islocal", true, "position", backPos, "time", jiaohuansudu, "easeType", iTween.EaseType.linear, "oncompleteparams", m_TwoList.List1[0], "oncomplete", "SwapTractor", "oncompletetarget", this.gameObject));
@@ -2200,8 +2200,8 @@ public class GameMain : MonoBehaviour {
 			m_templist2.Add(i);
 		});
 		if (m_templist2.Count == 0) {
-			Vector3 secondPos = new Vector3((int)m_templist1[1].y * 90, -((int)m_templist1[1].x * 90), -2);
-			Vector3 firstPos = new Vector3((int)m_templist1[0].y * 90, -((int)m_templist1[0].x * 90), -2);
+			Vector3 secondPos = new Vector3((int)m_templist1[1].y * AnimalWide, -((int)m_templist1[1].x * AnimalHigh), -2);
+			Vector3 firstPos = new Vector3((int)m_templist1[0].y * AnimalWide, -((int)m_templist1[0].x * AnimalHigh), -2);
 			if (m_TractorIconList.Count != 0) {
 				if (m_TractorIconList[0].Equals(m_templist1[0])) {
 					iTween.MoveTo(m_TractorIcon, iTween.Hash("islocal", true, "position", secondPos, "time", jiaohuansudu, "easeType", iTween.EaseType.linear, "oncompleteparams", m_templist1[1], "oncomplete", "SwapTractor", "oncompletetarget", this.gameObject));
@@ -2522,7 +2522,7 @@ public class GameMain : MonoBehaviour {
 	//创建提示动画并播放提示音
 	private void ShowPrompt(int musicIndex) {
 		for (int i = 0; i < m_CanEliminates.Count; i++) {
-			Vector3 promptPos = new Vector3((int)m_CanEliminates[i].y * 90, -((int)m_CanEliminates[i].x * 90), -3);
+			Vector3 promptPos = new Vector3((int)m_CanEliminates[i].y * AnimalWide, -((int)m_CanEliminates[i].x * AnimalHigh), -3);
 			m_SEMgr.CreatePromptAnimation((int)m_CanEliminates[i].x, (int)m_CanEliminates[i].y, promptPos, _Animal);
 			m_PromptList.Add(m_CanEliminates[i]);
 		}
@@ -2795,7 +2795,7 @@ public class GameMain : MonoBehaviour {
 					}
 					MyMapData[(int)m_EList[i].x, (int)m_EList[i].y] = 0;
 					MyAnimal[(int)m_EList[i].x, (int)m_EList[i].y].Hidden();
-					Vector3 DiePos = new Vector3((int)m_EList[i].y * 90, -((int)m_EList[i].x * 90), -2);
+					Vector3 DiePos = new Vector3((int)m_EList[i].y * AnimalWide, -((int)m_EList[i].x * AnimalHigh), -2);
 					m_SEMgr.CreateDieAnimation(DiePos, _Animal);
 				}
 			}
@@ -3554,7 +3554,7 @@ public class GameMain : MonoBehaviour {
 
 				MyMapData[Row, Col] = 0;
 				MyAnimal[Row, Col].Hidden();
-				Vector3 DiePos = new Vector3(Col * 90, -(Row * 90), -2);
+				Vector3 DiePos = new Vector3(Col * AnimalWide, -(Row * AnimalHigh), -2);
 				m_SEMgr.CreateDieAnimation(DiePos, _Animal);
 			}
 		}
@@ -3674,7 +3674,7 @@ public class GameMain : MonoBehaviour {
 				if (MyMapData[Row, Col] == 15 || MyMapData[Row, Col] == 16) {
 					m_Remove.Add(v);
 				}else {
-					Vector3 DiePos = new Vector3(Col * 90, -(Row * 90), -2);
+					Vector3 DiePos = new Vector3(Col * AnimalWide, -(Row * AnimalHigh), -2);
 					m_SEMgr.CreateDieAnimation(DiePos, _Animal);
 					MyMapData[Row, Col] = 0;
 					MyAnimal[Row, Col].Hidden();
@@ -3761,7 +3761,7 @@ public class GameMain : MonoBehaviour {
 					m_SheepBombList.Add(v);
 				}else {
 					MyMapData[Row, Col] = 0;
-					Vector3 DiePos = new Vector3(Col * 90, -(Row * 90), -2);
+					Vector3 DiePos = new Vector3(Col * AnimalWide, -(Row * AnimalHigh), -2);
 					MyAnimal[Row, Col].Hidden();
 					m_SEMgr.CreateDieAnimation(DiePos, _Animal);
 					yield return new WaitForSeconds(0.1f);
