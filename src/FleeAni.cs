@@ -22,7 +22,7 @@ public class FleeAni : MonoBehaviour
 		while (this.Flee)
 		{
 			vt.x += 10f;
-			base.gameObject.transform.localPosition = new Vector3(vt.x, vt.y, vt.z);
+			base.gameObject.transform.localPosition = vt;
 			if (vt.x > 680f)
 			{
 				this.Flee = false;
